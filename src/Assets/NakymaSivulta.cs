@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NakymaSivulta : MonoBehaviour
+{
+    public static bool sivukamerahittiapu;  // HitBall vaihtaa sivukameraan
+}
