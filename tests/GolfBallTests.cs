@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -56,7 +55,7 @@ public class GolfBallTests
     {
         Tahtaa(0.15f);
         Kentta.ValitseMaila("femmaNyti");
-        pallo.HitButtoniGOZU.GetComponent<PressHandler>().OnPointerDown(new PointerEventData());
+        Kentta.Paina(pallo.HitButtoniGOZU);
         Vector3 v = body.velocity;
         Assert.Equal(MathF.Tan(11f * MathF.PI / 180f), v.x / v.z, 3);
         Assert.Equal(MathF.Tan(30f * MathF.PI / 180f), v.y / new Vector3(v.x, 0f, v.z).magnitude, 3);
@@ -130,7 +129,7 @@ public class GolfBallTests
     [Fact]
     public void AShotEndingOutInABunkerOrAsTheLastShowsItsText()
     {
-        CydevelGlobaalit.shottiLKM = 18;
+        CydevelGlobaalit.shottiLKM = 17;
         pallo.HitBall();
         CydevelGlobaalit.outtiBoole = CydevelGlobaalit.bunuBoole = true;  // the course's triggers, during the flight
         Kentta.Lenna(pallo);
@@ -141,20 +140,16 @@ public class GolfBallTests
     [Theory]
     [InlineData(2, "LippuOikeaTuuli1", "LippuKohde1")]
     [InlineData(3, "LippuVasenTuuli1", "LippuKohde1")]
-    [InlineData(6, "LippuOikeaTuuli2", "LippuKohde2")]
     [InlineData(9, "LippuVasenTuuli2", "LippuKohde2")]
     [InlineData(12, "LippuOikeaTuuli3", "LippuKohde3")]
     [InlineData(15, "LippuVasenTuuli3", "LippuKohde3")]
     [InlineData(18, "LippuOikeaTuuli1", "LippuKohde1")]
     public void AShotsEndShowsTheWindFlagAndTargetOfItsCount(int shotti, string tuulilippu, string kohde)
     {
-        var liput = typeof(GolfBallMINI).GetFields();
-        foreach (var lippu in liput)
-            if (lippu.Name.StartsWith("LippuVasen") || lippu.Name.StartsWith("LippuOikea")) ((GameObject)lippu.GetValue(pallo)).SetActive(false);
-        CydevelGlobaalit.shottiLKM = shotti;
+        CydevelGlobaalit.shottiLKM = shotti - 1;
         pallo.HitBall();
         Kentta.Lenna(pallo);
-        foreach (var lippu in liput)
+        foreach (var lippu in typeof(GolfBallMINI).GetFields())
             if (lippu.Name.StartsWith("LippuVasen") || lippu.Name.StartsWith("LippuOikea") || lippu.Name.StartsWith("LippuKohde"))
                 Assert.Equal(lippu.Name == tuulilippu || lippu.Name == kohde, ((GameObject)lippu.GetValue(pallo)).activeSelf);
     }
@@ -221,5 +216,31 @@ public class GolfBallTests
         Engine.FixedStep();
         Assert.True(pallo.trajectoryLR.activeSelf && CydevelGlobaalit.mulliganBoole);
         Assert.False(pallo.textiOutti.activeSelf || pallo.textiBunkkerissa.activeSelf);
+    }
+
+    [Fact]
+    public void TheSideViewButtonSwitchesTheCamerasOnTheNextHitOnce()
+    {
+        Kentta.Paina(pallo.SivuButtoni);
+        Assert.True(pallo.KameraTiilla.enabled);
+        Kentta.Paina(pallo.HitButtoniGOZU);
+        Assert.True(!pallo.KameraTiilla.enabled && pallo.KameraSivula.enabled && pallo.LippuSivulta.activeSelf);
+        Assert.Same(pallo.SkyBoxSivulla, RenderSettings.skybox);
+        Assert.False(NakymaSivulta.sivukamerahittiapu);
+    }
+
+    [Fact]
+    public void APlayedShotCountsOnceAndTheSixthEndsOnTheSecondTarget()
+    {
+        for (int shotti = 1; shotti <= 6; shotti++)
+        {
+            pallo.HitBall();
+            Kentta.Lenna(pallo);
+            for (int i = 0; i < 5; i++) Engine.FixedStep();
+            Assert.Equal(shotti, CydevelGlobaalit.shottiLKM);
+            Assert.True(pallo.kruunuPieni1.activeSelf);  // onShotEnd gives the small crowns
+        }
+        Assert.True(pallo.LippuKohde2.activeSelf && pallo.LippuOikeaTuuli2.activeSelf);
+        Assert.False(pallo.LippuKohde1.activeSelf);
     }
 }

@@ -266,6 +266,7 @@ public class GolfBallMINI : MonoBehaviour
                 rigidbody.velocity = Vector3.zero;
                 rigidbody.angularVelocity = Vector3.zero;
                 
+                CydevelGlobaalit.shottiLKM++;
                 onShotEnd?.Invoke();
                 
                 if (CydevelGlobaalit.freezeBoole)
