@@ -8,6 +8,7 @@ var pallo = Kentta.Lataa();
 Engine.FixedStep();  // Start, and the first fixed step
 Laukaus("driveriNyti", new Vector3(1.5f, 0f, 10f), 30f, false);
 Laukaus("seiskaNyti", new Vector3(-1f, 0f, 10f), 40f, true);
+new GameObject("LinkkiButtoni").AddComponent<LinkOpener>().OpenURL("https://example.com/");  // as the link button's onClick
 
 void Laukaus(string maila, Vector3 aimeri, float kulma, bool sivulta)
 {

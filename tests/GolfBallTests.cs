@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -242,5 +243,16 @@ public class GolfBallTests
         }
         Assert.True(pallo.LippuKohde2.activeSelf && pallo.LippuOikeaTuuli2.activeSelf);
         Assert.False(pallo.LippuKohde1.activeSelf);
+    }
+
+    [Fact]
+    public void OpeningALinkHereHandsItToApplicationOpenURL()
+    {
+        var vanha = Console.Out;
+        var konsoli = new StringWriter();
+        Console.SetOut(konsoli);
+        new GameObject("LinkkiButtoni").AddComponent<LinkOpener>().OpenURL("https://example.com/");
+        Console.SetOut(vanha);
+        Assert.Contains("Application.OpenURL: https://example.com/", konsoli.ToString());
     }
 }
