@@ -22,10 +22,10 @@ public class GolfBallTests
 
     AudioClip Soi() => pallo.GetComponent<AudioSource>().playedClip;
 
-    void Tahtaa(float xPerZ, float kulma = 30f)
+    void Tahtaa(float xPerZ)
     {
         CydevelGlobaalit.aimerinPosGlob = new Vector3(xPerZ * 10f, 0f, 10f);
-        pallo.SetLaunchAngle(kulma);
+        pallo.SetLaunchAngle(30f);
     }
 
     [Fact]
