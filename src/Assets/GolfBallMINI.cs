@@ -366,9 +366,9 @@ public class GolfBallMINI : MonoBehaviour
         
         stats.etaisyys = Vector3.Distance(transform.position, CydevelGlobaalit.posKohde);
         
-        CydevelGlobaalit.xPositioSiirto = (float) transform.position.x;  // siirto Unity aimeriin YMPÄRISTÖ ROOTIN KAUTTA.
-        CydevelGlobaalit.yPositioSiirto = (float) transform.position.y;  
-        CydevelGlobaalit.zPositioSiirto = (float) transform.position.z;
+        CydevelGlobaalit.xPositioSiirto = transform.position.x;  // siirto Unity aimeriin YMPÄRISTÖ ROOTIN KAUTTA.
+        CydevelGlobaalit.yPositioSiirto = transform.position.y;  
+        CydevelGlobaalit.zPositioSiirto = transform.position.z;
 
         CydevelGlobaalit.resetBoole = false;
     }
